@@ -79,9 +79,10 @@ public class Car_Collison : MonoBehaviour {
 		
 		
 		
-		// Home and sound button positions with the settings panel closed, restored when it closes.
+		// Home, sound and share button positions with the settings panel closed, restored when it closes.
 		btn_home_reset=Btn_Home.localPosition;
 		btn_sound_reset=Btn_Sound.localPosition;
+		btn_share_reset=Btn_Share.localPosition;
 		
 	}
 
@@ -171,6 +172,7 @@ public class Car_Collison : MonoBehaviour {
 	
 	
 	public void Action_Button_Reset(){
+		ResetAllProps();
 		ClickedButton = "GoToReset";
 		
 	}
@@ -312,7 +314,7 @@ public class Car_Collison : MonoBehaviour {
 		
 	}
 	public void Action_Button_Pause(){
-	
+		PauseResumeTheGame();
 	}
 	/// <summary>
 	/// Mutes globally through AudioListener.volume; StartGame.toogle_sound also picks the icon in
