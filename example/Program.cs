@@ -36,9 +36,7 @@ public static class Program
 			else mapScreen = Scenes.MainScreen();
 			if (!level) continue;
 			mapScreen = null;
-			var ground = new Collision(GameObject.FindGameObjectsWithTag("surface")[0]);
-			level.cars_dummy[0].SendMessage("OnCollisionEnter", ground);
-			level.car_following_enemy_script.gameObject.SendMessage("OnCollisionEnter", ground);
+			Scenes.Land(level);
 		}
 	}
 

@@ -99,6 +99,14 @@ public static class Scenes
 		return buttons;
 	}
 
+	// Both cars land on the ground, as the engine reports it.
+	public static void Land(Car_Collison level)
+	{
+		var ground = new Collision(GameObject.FindGameObjectsWithTag("surface")[0]);
+		level.cars_dummy[0].SendMessage("OnCollisionEnter", ground);
+		level.car_following_enemy_script.gameObject.SendMessage("OnCollisionEnter", ground);
+	}
+
 	static GameObject Box(string name, string tag, Vector3 at, Vector3 size)
 	{
 		var box = new GameObject(name) { tag = tag };
