@@ -7,18 +7,24 @@ using Xunit;
 public class RuleTests : LevelTest
 {
 	[Fact]
-	public void SteeringWaitsForAButtonPressToEndAndSlowsOffHeading()
+	public void SteeringWaitsForAButtonPressToEndKeepsItsHeadingInTheAirAndSlowsOffHeading()
 	{
-		Level();
+		var level = Level();
+		var player = level.cars_dummy[0].transform;
 		Input.Hold(new Vector3(1201, 641, 0)); // on the pause button, as the UI camera sees it
 		Run(0.5f);
 		Assert.Equal(0, moveOnMouseClick.moveSpeed);
 		Input.Release();
 		Run(0.1f);
-		moveOnMouseClick.moveSpeed = 10;
+		level.cars_dummy[0].SendMessage("OnCollisionExit", new Collision(GameObject.FindGameObjectsWithTag("surface")[0]));
 		Input.Hold(new Vector3(1280, 360, 0));
 		Run(0.5f);
+		Assert.Equal(0, player.eulerAngles.y);
+		Scenes.Land(level);
+		moveOnMouseClick.moveSpeed = 10;
+		Run(0.5f);
 		Assert.Equal(9.4f, moveOnMouseClick.moveSpeed, 0.1f);
+		Assert.InRange(player.eulerAngles.y, 10, 90);
 	}
 
 	[Fact]

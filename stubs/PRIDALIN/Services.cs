@@ -1,5 +1,5 @@
-// Stand-ins for the maker's ad, cross-promotion and localization services and the phone's
-// notification service: they record what they are asked and show nothing.
+// Stand-ins for the maker's ad and cross-promotion services and the phone's notification service,
+// which record what they are asked and show nothing, and a replacement for the maker's localization.
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
