@@ -61,7 +61,7 @@ public class CarFollowing : MonoBehaviour
 				wheels [0].eulerAngles = new Vector3 (0, Mathf.LerpAngle (wheels [0].eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime * 1.5f), 0);
 				wheels [1].eulerAngles = new Vector3 (0, Mathf.LerpAngle (wheels [1].eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime * 1.5f), 0);
 			}
-			if (Mathf.Abs (targetRotation.eulerAngles.y - mytransfrom.eulerAngles.y) < 14.5f) {
+			if (Mathf.Abs (Mathf.DeltaAngle (mytransfrom.eulerAngles.y, targetRotation.eulerAngles.y)) < 14.5f) {
 				wheels [0].eulerAngles = new Vector3 (0, Mathf.LerpAngle (wheels [0].eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime * 4.5f), 0);
 				wheels [1].eulerAngles = new Vector3 (0, Mathf.LerpAngle (wheels [1].eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime * 4.5f), 0);
 			}

@@ -274,6 +274,7 @@ public class Car_Collison : MonoBehaviour {
 			
 			Animation2D.DoAnimate(Btn_Share ,btn_share_reset,Animation2D.AnimationMode.LocalPosition,false
 			                      ,0.0f ,anim_curve_buttons,0.25f,new Vector3(1,1,1));
+			toogle_Setting=false;
 		}
 		
 		

@@ -92,7 +92,7 @@ public class moveOnMouseClick : MonoBehaviour {
 				    wheels[0].eulerAngles = new Vector3( 0f, Mathf.LerpAngle(wheels[0].eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime*1.5f), 0f);
 					wheels[1].eulerAngles = new Vector3( 0f, Mathf.LerpAngle(wheels[1].eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime*1.5f), 0f);
 				}
-				if(Mathf.Abs(targetRotation.eulerAngles.y - myTransform.eulerAngles.y)<14.5f)
+				if(Mathf.Abs(Mathf.DeltaAngle(myTransform.eulerAngles.y, targetRotation.eulerAngles.y))<14.5f)
 				{
 				    wheels[0].eulerAngles = new Vector3( 0f, Mathf.LerpAngle(wheels[0].eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime*4.5f), 0f);
 					wheels[1].eulerAngles = new Vector3( 0f, Mathf.LerpAngle(wheels[1].eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime*4.5f), 0f);
@@ -100,7 +100,7 @@ public class moveOnMouseClick : MonoBehaviour {
 				// It speeds up only when nearly on heading and touching no barrier or car, at 7.5
 				// per second, so 5 to 22 takes about 2.3 s. Off heading it loses 1.2 per second
 				// down to about 5.
-				if(Mathf.Abs(targetRotation.eulerAngles.y - myTransform.eulerAngles.y)<5.5f)
+				if(Mathf.Abs(Mathf.DeltaAngle(myTransform.eulerAngles.y, targetRotation.eulerAngles.y))<5.5f)
 				{
 					if(!iscolbound && !istouchenemy)
 					{

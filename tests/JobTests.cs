@@ -35,6 +35,12 @@ public class JobTests : LevelTest
 		Assert.Equal(0, player.wheels[0].eulerAngles.y, 0.01f);
 		Run(2);
 		Assert.Equal(0, moveOnMouseClick.moveSpeed);
+
+		car.transform.position = player.transform.position = new Vector3(0, 2.5f, 0);
+		player.transform.rotation = Quaternion.Euler(0, 357, 0); // on heading across north
+		Input.Hold(FarAhead);
+		Run(1);
+		Assert.Equal(12.5f, moveOnMouseClick.moveSpeed, 0.1f);
 	}
 
 	[Fact]

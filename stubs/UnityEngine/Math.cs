@@ -92,12 +92,13 @@ namespace UnityEngine
 	{
 		public static float Abs(float f) => Math.Abs(f);
 
-		public static float LerpAngle(float a, float b, float t)
+		public static float DeltaAngle(float current, float target)
 		{
-			float delta = ((b - a) % 360 + 360) % 360;
-			if (delta > 180) delta -= 360;
-			return a + delta * Math.Clamp(t, 0f, 1f);
+			float delta = ((target - current) % 360 + 360) % 360;
+			return delta > 180 ? delta - 360 : delta;
 		}
+
+		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Math.Clamp(t, 0f, 1f);
 	}
 
 	public struct Ray
