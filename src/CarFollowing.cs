@@ -29,7 +29,7 @@ public class CarFollowing : MonoBehaviour
 	/// <summary>
 	/// Sum of absolute x and z differences, height ignored; (3,5,-4) against the origin gives 7.
 	/// </summary>
-	private float isSimilar (Vector3 v1,Vector3 v2)
+	private float flatDistance (Vector3 v1,Vector3 v2)
 	{
 		Vector3 diff = v1 - v2;
 		float absVal = (diff.x < 0.0f ? -diff.x : diff.x)
@@ -43,7 +43,7 @@ public class CarFollowing : MonoBehaviour
 	void Update ()
 	{
 		// Chases only within 40 on that measure; farther away the car stops.
-		if (isSimilar (Car_dummy.position, mytransfrom.position) < 40) {
+		if (flatDistance (Car_dummy.position, mytransfrom.position) < 40) {
 			// Heading only updates while touching a "surface", so airborne keeps the last one.
 			if(isgrounded){
 				targetRotation = Quaternion.LookRotation (Car_dummy.position - mytransfrom.position);
@@ -70,7 +70,7 @@ public class CarFollowing : MonoBehaviour
 			
 			// Inside 9.5 brake toward 0.8 at 1.5 per second; otherwise accelerate toward 7 at 2.5
 			// per second.
-			if (isSimilar (Car_dummy.position, mytransfrom.position) < 9.5f) {
+			if (flatDistance (Car_dummy.position, mytransfrom.position) < 9.5f) {
 				
 				if (Speed > 0.8f) {
 					Speed -= Time.deltaTime * 1.5f;

@@ -16,7 +16,7 @@ public class moveOnMouseClick : MonoBehaviour {
 	public static int demo;
 	private bool mouse_click_up;
 	private Quaternion targetRotation;
-	private RaycastHit hits;
+	private RaycastHit hit;
 	private bool buttonclick=false;
 	public bool iscolbound;
 	private bool isboost1;
@@ -56,11 +56,11 @@ public class moveOnMouseClick : MonoBehaviour {
 		{
 			// A press that starts on a UI_Button blocks steering for the whole hold, until the
 			// release clears the flag.
-			hits = new RaycastHit();
+			hit = new RaycastHit();
 			Ray r = uicamera.ScreenPointToRay(AIS.InputX.mousePosition);
-			if (Physics.Raycast(r,out hits)) 
+			if (Physics.Raycast(r,out hit)) 
 			{
-					if(hits.collider.tag == "UI_Button")
+					if(hit.collider.tag == "UI_Button")
 					{
 						buttonclick = true;
 					}
@@ -74,10 +74,10 @@ public class moveOnMouseClick : MonoBehaviour {
 			{
 				moveSpeed = 5f;
 			}
-			Plane hit = new Plane(Vector3.up,cartransform.position);
+			Plane ground = new Plane(Vector3.up,cartransform.position);
 			Ray ray = Camera.main.ScreenPointToRay(AIS.InputX.mousePosition);
 			float rayDistance = 0;
-			if (hit.Raycast (ray, out rayDistance)) 
+			if (ground.Raycast (ray, out rayDistance)) 
 			{
 				Vector3 point = ray.GetPoint (rayDistance);
 				// In the air the old heading is kept.
