@@ -135,24 +135,16 @@ public class Car_Collison : MonoBehaviour {
 			
 			if(!c.enabled){
 				
-				Transform c_dummy=c.House1_dummy;
-				Transform c_act=c.mytransfrom;
-				
-				Vector3 position1=	c.House1_dummy.localPosition;
-				Vector3 position2=  c.Starting_Position;
-				
-				Vector3 eular_rot= c.Starting_Rotation;
-				
 				// Houses moved more than 0.03 snap back, both dummy and visible copy, with the
 				// dummy's collider off; the rest only lose velocity.
-				if(!isSimilar(position1 ,position2 ,.03f)){
+				if(!isSimilar(c.House1_dummy.localPosition ,c.Starting_Position ,.03f)){
 					
-					c_dummy.GetComponent<Collider>().enabled=false;
+					c.House1_dummy.GetComponent<Collider>().enabled=false;
 					
-					c_dummy.localPosition =position2;
-					c_dummy.localEulerAngles=eular_rot ;
-					c_act.localPosition=position2  ;
-					c_act.localEulerAngles=eular_rot;
+					c.House1_dummy.localPosition =c.Starting_Position;
+					c.House1_dummy.localEulerAngles=c.Starting_Rotation ;
+					c.mytransfrom.localPosition=c.Starting_Position  ;
+					c.mytransfrom.localEulerAngles=c.Starting_Rotation;
 					c.velocity = Vector3.zero;
 					
 					

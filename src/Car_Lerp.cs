@@ -14,7 +14,7 @@ public class Car_Lerp : MonoBehaviour {
 	public Transform mytransfrom;
 	RaycastHit hit;
 	
-	Vector3 car;
+	Vector3 rayStart;
 	
 	// Use this for initialization
 	void Start () {
@@ -43,8 +43,6 @@ public class Car_Lerp : MonoBehaviour {
 		
 		
 
-		Transform copyTransform = mytransfrom;
-
 		Vector3 copyOfTransformPosition = mytransfrom.position; 
 		
 		Vector3 carDummyPosition = Car_dummy.position;
@@ -53,16 +51,16 @@ public class Car_Lerp : MonoBehaviour {
 		if(!isSimilar(copyOfTransformPosition ,carDummyPosition ,.03f)){
 
 			// At 60 fps the factor is about 0.17, so each frame closes roughly a sixth of the gap.
-			copyTransform.position = Vector3.Lerp (copyOfTransformPosition, carDummyPosition, Time.deltaTime*10) ;
-			copyTransform.rotation = Quaternion.Lerp (copyTransform.rotation ,Car_dummy.rotation, Time.deltaTime*10f );
+			mytransfrom.position = Vector3.Lerp (copyOfTransformPosition, carDummyPosition, Time.deltaTime*10) ;
+			mytransfrom.rotation = Quaternion.Lerp (mytransfrom.rotation ,Car_dummy.rotation, Time.deltaTime*10f );
 			
 			// Shadow keeps the car's x and z and takes the height of the first hit below this
 			// lowered point.
-			car=new Vector3(copyTransform.position.x,copyTransform.position.y-2.1151533f,copyTransform.position.z);
+			rayStart=new Vector3(mytransfrom.position.x,mytransfrom.position.y-2.1151533f,mytransfrom.position.z);
 		
-			if( Physics.Raycast(car ,Vector3.down , out hit)){
+			if( Physics.Raycast(rayStart ,Vector3.down , out hit)){
 			
-				shadow.position=new Vector3(copyTransform.position.x,hit.point.y, copyTransform.position.z);
+				shadow.position=new Vector3(mytransfrom.position.x,hit.point.y, mytransfrom.position.z);
 			}
 
 		}

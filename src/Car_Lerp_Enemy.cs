@@ -14,7 +14,7 @@ public class Car_Lerp_Enemy : MonoBehaviour {
 	public Transform mytransfrom;
 	RaycastHit hit;
 	
-	Vector3 car;
+	Vector3 rayStart;
 	
 	// Use this for initialization
 	void Start () {
@@ -39,8 +39,6 @@ public class Car_Lerp_Enemy : MonoBehaviour {
 	void Update () {
 		
 
-		Transform copyTransform = mytransfrom;
-
 		Vector3 copyOfTransformPosition = mytransfrom.position; 
 		
 		Vector3 carDummyPosition = Car_dummy.position;
@@ -48,16 +46,16 @@ public class Car_Lerp_Enemy : MonoBehaviour {
 
 		// Within 0.03 on the summed axis differences nothing moves, and the shadow is left as is.
 		if(!isSimilar(copyOfTransformPosition ,carDummyPosition ,.03f)){
-			copyTransform.position = Vector3.Lerp (copyOfTransformPosition, carDummyPosition, Time.deltaTime*10) ;
-			copyTransform.rotation = Quaternion.Lerp (copyTransform.rotation ,Car_dummy.rotation, Time.deltaTime*10f );
+			mytransfrom.position = Vector3.Lerp (copyOfTransformPosition, carDummyPosition, Time.deltaTime*10) ;
+			mytransfrom.rotation = Quaternion.Lerp (mytransfrom.rotation ,Car_dummy.rotation, Time.deltaTime*10f );
 			
 			// Ray starts 1.1151532 below the car's origin; the shadow takes the first hit's
 			// height.
-			car=new Vector3(copyTransform.position.x,copyTransform.position.y-1.1151532f,copyTransform.position.z);
+			rayStart=new Vector3(mytransfrom.position.x,mytransfrom.position.y-1.1151532f,mytransfrom.position.z);
 			
-			if( Physics.Raycast(car ,Vector3.down , out hit)){
+			if( Physics.Raycast(rayStart ,Vector3.down , out hit)){
 			
-				shadow.position=new Vector3(copyTransform.position.x,hit.point.y, copyTransform.position.z);
+				shadow.position=new Vector3(mytransfrom.position.x,hit.point.y, mytransfrom.position.z);
 			}
 
 
